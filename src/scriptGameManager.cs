@@ -360,8 +360,8 @@ public class scriptGameManager : MonoBehaviour {
 	void SetTimer(){
 		if(PlayerPrefs.GetInt("mode")!=2){
 					if(wrongTouch==false){
-				// A timer already below zero is left untouched, so the game over fires once.
-				if(timer>=0){
+				// A timer already at zero is left untouched, so the game over fires once.
+				if(timer>0){
 					timer--;
 					if(timer>9){
 						timerText.text="0:"+timer.ToString();

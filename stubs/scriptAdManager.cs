@@ -4,7 +4,7 @@ using UnityEngine;
 public class scriptAdManager : MonoBehaviour {
 
 	public static scriptAdManager instance;
-	bool loaded;
+	static bool loaded;
 
 	void Start(){
 		instance=this;

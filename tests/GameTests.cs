@@ -47,4 +47,60 @@ public class GameTests {
 		Assert.Equal(4,screen.Split('\n').Count(l=>l.StartsWith("y=")));
 		Assert.Equal(15,Common().Length);
 	}
+
+	[Fact]
+	public void WrongTapEndsTheRoundAndTheAdCycleAlternates(){
+		Start(0,("adCounter",0),("bestScoreEasy",0));
+		Tap(Different());
+		string screen=Tap(Common()[0]);
+		Assert.Contains("notification: Wrong One!",screen);
+		Assert.Contains("sound: tapWrong",printed.ToString());
+		Assert.Contains("Leaderboard: posted 1",printed.ToString());
+		Assert.Contains("score: 1\n",Tap(Different()));
+
+		screen=Program.Command("wait 1.8");
+		Assert.Empty(Common());
+		Assert.DoesNotContain("GAME OVER",screen);
+		screen=Program.Command("wait 0.2");
+		Assert.Equal("GAME OVER\nscore: 1\nbest: 1\n\n",screen);
+		Assert.Contains("Ad: interstitial loaded",printed.ToString());
+		Assert.Equal(1,PlayerPrefs.GetInt("adCounter"));
+
+		Start(0);
+		Tap(Common()[0]);
+		Program.Command("wait 2");
+		Assert.Contains("Ad: interstitial shown",printed.ToString());
+		Assert.Equal(0,PlayerPrefs.GetInt("adCounter"));
+	}
+
+	[Fact]
+	public void ClockRunsFromTheFirstFindAndTimeUpEndsTheRoundOnce(){
+		Start(0,("adCounter",0));
+		Assert.Contains("timer: 0:30",Program.Command("wait 2"));
+		Tap(Different());
+		Assert.Contains("timer: 0:29",Program.Command("wait 1"));
+		Assert.Contains("timer: 0:09",Program.Command("wait 20"));
+		Tap(Different());
+		string screen=Tap(Different());
+		Assert.Contains("timer: 0:10\nscore: 3\n",screen);
+		Assert.Contains("increment: + 1",screen);
+		Assert.DoesNotContain("increment",Program.Command("wait 0.35"));
+
+		screen=Program.Command("wait 11");
+		Assert.Contains("timer: 0:00\n",screen);
+		Assert.Contains("notification: Time's up!",screen);
+		Assert.Contains("score: 3\n",Tap(Different()));
+		Assert.StartsWith("GAME OVER\nscore: 3\n",Program.Command("wait 5"));
+		Assert.Equal(1,PlayerPrefs.GetInt("adCounter"));
+	}
+
+	[Fact]
+	public void BestScoreIsSavedOnlyWhenBeaten(){
+		Assert.Contains("best: 2\n",Start(0,("bestScoreEasy",2)));
+		Assert.Contains("score: 1\nbest: 2\n",Tap(Different()));
+		Tap(Different());
+		Assert.Contains("score: 3\nbest: 3\n",Tap(Different()));
+		Assert.Equal(3,PlayerPrefs.GetInt("bestScoreEasy"));
+		Assert.Contains("best: 3\n",Start(0));
+	}
 }
