@@ -466,6 +466,8 @@ public class scriptGameManager : MonoBehaviour {
 		}
 
 
+		// One repeat at a time, so one letter a second animates after every find.
+		CancelInvoke("Animate");
 		InvokeRepeating("Animate",0.01f,1f);
 
 

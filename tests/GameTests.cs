@@ -29,6 +29,10 @@ public class GameTests {
 		return GameObject.FindGameObjectWithTag("right");
 	}
 
+	static int Mirrored(){
+		return Common().Count(g=>g.GetComponent<SpriteRenderer>().flipX);
+	}
+
 	static GameObject[] Common(){
 		return GameObject.FindGameObjectsWithTag("wrong").Where(g=>g.GetComponent<SpriteRenderer>()!=null).ToArray();
 	}
@@ -102,5 +106,75 @@ public class GameTests {
 		Assert.Contains("score: 3\nbest: 3\n",Tap(Different()));
 		Assert.Equal(3,PlayerPrefs.GetInt("bestScoreEasy"));
 		Assert.Contains("best: 3\n",Start(0));
+	}
+
+	[Fact]
+	public void PracticeHasNoClockAndSkipKeepsTheScore(){
+		string screen=Start(2,("practiceScore",4));
+		int side=(int)System.Math.Sqrt(Common().Length+1);
+		Assert.InRange(side,7,14);
+		Assert.Equal(side+1,Camera.main.orthographicSize);
+		Assert.DoesNotContain("timer",screen);
+		Assert.Contains("score: 4\n",screen);
+		Assert.Contains("skip button\n",screen);
+
+		Assert.Contains("score: 5\n",Tap(Different()));
+		Assert.Equal(5,PlayerPrefs.GetInt("practiceScore"));
+		Assert.Equal((int)System.Math.Sqrt(Common().Length+1)+1,Camera.main.orthographicSize);
+		Assert.Contains("notification: Wrong One!",Tap(Common()[0]));
+		Assert.DoesNotContain("Wrong One!",Program.Command("wait 1"));
+
+		GameObject different=Different();
+		Assert.Contains("score: 5\n",Program.Command("skip"));
+		Assert.NotSame(different,different=Different());
+		Assert.Contains("skip button (disabled)",Program.Command("skip"));
+		Assert.Same(different,Different());
+		Program.Command("wait 0.5");
+		Program.Command("skip");
+		Assert.NotSame(different,Different());
+		Assert.Equal(5,PlayerPrefs.GetInt("practiceScore"));
+	}
+
+	[Fact]
+	public void MediumGrowsTheGridAndMirrorsOneWrongLetterASecond(){
+		Assert.Contains("padding: yellowPadding",Start(1,("bestScoreMedium",0)));
+		Assert.Equal(63,Common().Length);
+		Assert.Equal(9,Camera.main.orthographicSize);
+		Tap(Different());
+		Assert.Equal(80,Common().Length);
+		Program.Command("wait 1.9");
+		Assert.Equal(0,Mirrored());
+		Program.Command("wait 1.2");
+		Assert.InRange(Mirrored(),1,2);
+
+		Tap(Different());
+		Program.Command("wait 5.1");
+		Assert.InRange(Mirrored(),3,4);
+		Assert.Equal(2,PlayerPrefs.GetInt("bestScoreMedium"));
+	}
+
+	[Fact]
+	public void HardTintsEachGridWithANewColour(){
+		Color[] colours={new Color32(73,189,184,255),new Color32(60,140,60,255),new Color32(170,200,30,255),new Color32(225,0,30,255)};
+		string[] paddings={"padding: bluePadding","padding: greenPadding","padding: yellowPadding","padding: redPadding"};
+		string screen=Start(3,("bestScoreHard",0));
+		int colour=-1;
+		for(int find=0;find<4;find++){
+			int last=colour;
+			colour=System.Array.FindIndex(paddings,screen.Contains);
+			Assert.NotEqual(last,colour);
+			Assert.All(Common(),g=>Assert.Equal(colours[colour],g.GetComponent<SpriteRenderer>().color));
+			Tap(Different());
+			screen=Program.Command("wait 0.05");
+		}
+		Assert.Equal(4,PlayerPrefs.GetInt("bestScoreHard"));
+	}
+
+	[Fact]
+	public void MusicObjectOutlivesASceneReload(){
+		Start(0);
+		GameObject music=GameObject.FindGameObjectWithTag("music");
+		Start(0);
+		Assert.Same(music,Assert.Single(GameObject.FindGameObjectsWithTag("music")));
 	}
 }
