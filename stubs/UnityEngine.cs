@@ -35,7 +35,7 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		internal static List<GameObject> scene=new List<GameObject>();
 		internal List<Component> components=new List<Component>();
-		internal bool kept,destroyed;
+		internal bool kept;
 		public string tag="Untagged";
 		public Transform transform;
 		public bool activeSelf{get;private set;}=true;
@@ -139,8 +139,7 @@ namespace UnityEngine {
 				invokes.Remove(next);
 				if(next.repeat>0)
 					invokes.Add((next.target,next.method,next.due+next.repeat,next.repeat,calls++));
-				if(!next.target.gameObject.destroyed)
-					Call(next.target,next.method);
+				Call(next.target,next.method);
 			}
 			foreach(var d in destroys.Where(d=>d.due<=time).ToList()){
 				destroys.Remove(d);
@@ -150,9 +149,9 @@ namespace UnityEngine {
 		}
 
 		internal static void Remove(GameObject g){
-			g.destroyed=true;
 			GameObject.scene.Remove(g);
 			behaviours.RemoveAll(b=>b.gameObject==g);
+			invokes.RemoveAll(i=>i.target.gameObject==g);
 		}
 
 		static void Call(MonoBehaviour b,string method){
