@@ -80,8 +80,9 @@ public static class Program {
 		foreach(string name in new[]{"redPadding","yellowPadding","bluePadding","greenPadding","yellowPauseButton","redPauseButton"})
 			Set(manager,name,new Sprite{name=name});
 		foreach(string name in new[]{"tapRight","tapWrong"}){
-			Set(manager,name,new AudioClip{name=name});
-			Set(sound,name,new AudioClip{name=name});
+			AudioClip clip=new AudioClip{name=name};
+			Set(manager,name,clip);
+			Set(sound,name,clip);
 		}
 		manager.timerText=hudTexts[0];
 		manager.scoreText=hudTexts[1];
