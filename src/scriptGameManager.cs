@@ -477,14 +477,14 @@ public class scriptGameManager : MonoBehaviour {
 
 	void Animate(){
 		if(!gameOver){
-			// A slot already animated or never filled is skipped by drawing again; once every slot
-			// in range is empty, this recursion does not stop.
+			// A slot already animated or never filled is skipped by drawing again, while a slot in
+			// range still holds an object.
 			int randomObjectToSetAnimation=Random.Range(0,gridElement);
 			if(letterHeap[randomObjectToSetAnimation]!=null){
 				letterHeap[randomObjectToSetAnimation].GetComponent<scriptWrongAlphabetsExpertMode>().Animate();
 				letterHeap[randomObjectToSetAnimation]=null;
 			}
-			else{
+			else if(System.Array.FindIndex(letterHeap,0,gridElement,letter=>letter!=null)>=0){
 				Animate();
 			}
 
