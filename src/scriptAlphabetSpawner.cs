@@ -76,10 +76,10 @@ public class scriptAlphabetSpawner : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("mode")==2){
 			// The int Random.Range overload excludes the max, so the grid side is 7 to 14.
-			gridSize=(int)Random.Range(7,15);
+			gridSize=Random.Range(7,15);
 			// Raises the camera by a tenth of the grid side, e.g. 12 gives 1.2.
 			Camera.main.transform.position=new Vector3(Camera.main.transform.position.x,(gridSize/10),Camera.main.transform.position.z);
-			Camera.main.orthographicSize=(int)gridSize;
+			Camera.main.orthographicSize=gridSize;
 			wrongTouchDetector.size=new Vector2(gridSize/20f,gridSize/20f);
 			wrongTouchGameObject.transform.position=new Vector3(0,-1f,0);
 			print("PRACTICE MODE");
@@ -91,7 +91,7 @@ public class scriptAlphabetSpawner : MonoBehaviour {
 	/// random grid size.
 	/// </summary>
 	public void PracticeModeResetup(){
-		Camera.main.orthographicSize=(int)gridSize;
+		Camera.main.orthographicSize=gridSize;
 		Camera.main.transform.position=new Vector3(Camera.main.transform.position.x,(gridSize/10),Camera.main.transform.position.z);
 		wrongTouchDetector.size=new Vector2(gridSize/20f,gridSize/20f);
 		wrongTouchGameObject.transform.position=new Vector3(0,-1f,0);
@@ -162,7 +162,7 @@ public class scriptAlphabetSpawner : MonoBehaviour {
 
 	void SpawnAlphabets(){
 		//Spawn Process determines the spawn of Alphabets
-		elementChosenForSpawn=(int)Random.Range(0,wrongLetterGroup.Length);
+		elementChosenForSpawn=Random.Range(0,wrongLetterGroup.Length);
 
 		// The letter set must differ from the previous grid's; a repeat draws again by recursion,
 		// so wrongLetterGroup needs at least two entries or this never ends.
@@ -176,12 +176,12 @@ public class scriptAlphabetSpawner : MonoBehaviour {
 			{
 				if(spawnCount!=randomCell)
 				{
-					temp=Instantiate(wrongLetterGroup[elementChosenForSpawn],new Vector3(col,row,0),Quaternion.identity) as GameObject;
+					temp=Instantiate(wrongLetterGroup[elementChosenForSpawn],new Vector3(col,row,0),Quaternion.identity);
 				}
 				else if(spawnCount==randomCell)
 				{
 					// The different letter sits at z = -1, in front of the other letters.
-					temp=Instantiate(rightLetterGroup[elementChosenForSpawn],new Vector3(col,row,-1),Quaternion.identity) as GameObject;
+					temp=Instantiate(rightLetterGroup[elementChosenForSpawn],new Vector3(col,row,-1),Quaternion.identity);
 				}
 
 				temp.transform.SetParent(GridHouse.transform);

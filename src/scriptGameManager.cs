@@ -405,7 +405,7 @@ public class scriptGameManager : MonoBehaviour {
 		else{
 			
 
-			scriptAlphabetSpawnerSF.gridSize=(int)Random.Range(7,15);
+			scriptAlphabetSpawnerSF.gridSize=Random.Range(7,15);
 			scriptAlphabetSpawnerSF.PracticeModeResetup();
 			scriptAlphabetSpawnerSF.SpawnProcess();
 			WrongTouchDetector.SetActive(true);
