@@ -335,7 +335,7 @@ public class scriptGameManager : MonoBehaviour {
 
 		gameOver=true;
 		Invoke ("GameOver",2f);
-	}//:Column operator
+	}//if not practice
 
 		else{
 			notification.text="Wrong One!";
@@ -382,12 +382,12 @@ public class scriptGameManager : MonoBehaviour {
 				Invoke ("GameOver",2f);
 
 
-		}//complete column ending operator
+		}//else time is up
 
 		}//If time >0 ends here
 
 		}//If Touch is false
-		}//if mode 1
+		}//if not practice
 		
 	}//Set TIMER
 
